@@ -117,40 +117,28 @@ public class PlayerMove : MonoBehaviour
 
         if (engel1.transform.position.y <= playerUnMesh.transform.position.y)
         {
-            float engel2X = Random.Range(-2.77f, 0.7f);
-            float engel2Y = engel1.transform.position.y;
-
             // Moving up 12 (four platforms, 3 apart) keeps the stack evenly spaced: one at y = 3
             // goes to 15, above the one at 12.
-            engel1.transform.position = new Vector3(engel2X, engel2Y + 12);
+            engel1.transform.position = new Vector3(Random.Range(-2.77f, 0.7f), engel1.transform.position.y + 12);
 
 
         }
         if (engel2.transform.position.y <= playerUnMesh.transform.position.y)
         {
-            float tester = Random.Range(-2.77f, 0.7f);
-            float tester2 = engel2.transform.position.y;
-
-            engel2.transform.position = new Vector3(tester, tester2 + 12);
+            engel2.transform.position = new Vector3(Random.Range(-2.77f, 0.7f), engel2.transform.position.y + 12);
 
 
         }
 
         if (engel3.transform.position.y <= playerUnMesh.transform.position.y)
         {
-            float date = Random.Range(-2.77f, 0.7f);
-            float datedate = engel3.transform.position.y;
-
-            engel3.transform.position = new Vector3(date, datedate + 12);
+            engel3.transform.position = new Vector3(Random.Range(-2.77f, 0.7f), engel3.transform.position.y + 12);
 
 
         }
          if (engel4.transform.position.y <= playerUnMesh.transform.position.y)
         {
-            float lose = Random.Range(-2.77f, 0.7f);
-            float lost = engel4.transform.position.y;
-
-            engel4.transform.position = new Vector3(lose, lost + 12);
+            engel4.transform.position = new Vector3(Random.Range(-2.77f, 0.7f), engel4.transform.position.y + 12);
 
 
         }
